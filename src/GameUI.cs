@@ -617,9 +617,9 @@ public class GameUI : MonoBehaviour
         }else{
             ThermalText.gameObject.SetActive(true);
         }
-        // The count starts at 3 and drops on turning off, so this notice shows once the first use
-        // ends and again on the next turn-on.
-        if(GlobalScripts.ThermalCount==2){
+        // The count starts at 3 and drops on turning off, so this notice shows at the first turn-on
+        // only, as the other two aids' notices do at their starting count.
+        if(GlobalScripts.ThermalCount==3){
             Auto_Slow_Info.text=string.Empty;
             Auto_Slow_Info.text="You will be able to use this thermal effect only THREE times in this mission";
             StartCoroutine(waitText());
@@ -712,7 +712,7 @@ public class GameUI : MonoBehaviour
     }
     IEnumerator SuccessPanel()
     {
-        if (GlobalScripts.CurrLevelIndex == 1 || GlobalScripts.CurrLevelIndex == 2)
+        if (GlobalScripts.CurrLevelIndex == 1 || GlobalScripts.CurrLevelIndex == 2 || GlobalScripts.CurrLevelIndex == 6 || GlobalScripts.CurrLevelIndex == 7)
         {
             if (GlobalScripts.CurrLevelIndex == 1)
             {

@@ -241,6 +241,7 @@ public class Missions : MonoBehaviour
 
     void DeActiveUIlable()
     {
+        missionTextMesh.gameObject.SetActive(false);
     }
 
 }

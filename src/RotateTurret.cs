@@ -139,6 +139,9 @@ public class RotateTurret : MonoBehaviour {
 	}
 	
 	void HideCollider(){
+        this.transform.FindChild("Body").GetComponent<BoxCollider>().enabled = false;
+        this.transform.FindChild("Head").GetComponent<BoxCollider>().enabled = false;
+        this.transform.FindChild("Leg").GetComponent<BoxCollider>().enabled = false;
 	}
 	void ShowCollider(){
         // In level 4 only the head collider is turned on, so body and leg hits cannot register.
@@ -255,6 +258,7 @@ public class RotateTurret : MonoBehaviour {
             // CharterScript starts disabled. The death path in CollisionController disables it as
             // well.
             this.GetComponent<CharterScript>().enabled = false;
+            Level03Controller();
    }
    void Update () {
         
