@@ -41,6 +41,8 @@ namespace UnityEngine
         public static void Step(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
+            // Waits started in this frame count from the next one, as in Unity.
+            var waiting = routines.ToList();
             foreach (var mb in Scripts())
                 if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy)
                 {
@@ -50,7 +52,7 @@ namespace UnityEngine
             foreach (var mb in Scripts())
                 if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy) Send(mb, "Update");
             Collide();
-            foreach (var r in routines.ToList())
+            foreach (var r in waiting)
             {
                 if (r.done) continue;
                 if (r.owner != null && (r.owner.gameObject.destroyed || r.routine != null && !r.owner.gameObject.activeInHierarchy))

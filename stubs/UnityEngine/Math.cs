@@ -67,7 +67,7 @@ namespace UnityEngine
             new Quaternion(SN.Quaternion.Slerp(a.q, b.q, Math.Clamp(t, 0, 1)));
 
         internal Vector3 Rotate(Vector3 v) => Vector3.From(SN.Vector3.Transform(v.N, q));
-        internal Quaternion Times(Quaternion other) => new Quaternion(q * other.q);
+        internal Quaternion Times(Quaternion other) => new Quaternion(SN.Quaternion.Normalize(q * other.q));
         internal Quaternion Inverse() => new Quaternion(SN.Quaternion.Inverse(q));
 
         static float Rad(float degrees) => degrees * MathF.PI / 180;
