@@ -29,7 +29,15 @@ foreach (var step in args.Skip(1))
     if (float.TryParse(step, out var seconds)) game.Run(seconds);
     else
     {
-        game.Click(step);
+        try
+        {
+            game.Click(step);
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine(e.Message);
+            return 2;
+        }
         game.Run(1);
     }
     if (game.AtMenu)

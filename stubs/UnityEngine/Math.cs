@@ -29,8 +29,6 @@ namespace UnityEngine
             return current + (target - current) * (maxDistanceDelta / distance);
         }
 
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
-
         internal SN.Vector3 N => new SN.Vector3(x, y, z);
         internal static Vector3 From(SN.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
     }
@@ -45,7 +43,7 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion(SN.Quaternion.Identity);
 
         /// <summary>Turns about z, then x, then y, as Unity does.</summary>
-        public static Quaternion Euler(float x, float y, float z) =>
+        internal static Quaternion Euler(float x, float y, float z) =>
             new Quaternion(SN.Quaternion.CreateFromYawPitchRoll(Rad(y), Rad(x), Rad(z)));
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);

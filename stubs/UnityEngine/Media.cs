@@ -35,9 +35,9 @@ namespace UnityEngine
         public float length { get; internal set; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1 }
+    public enum WrapMode { Once = 1 }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum PlayMode { StopAll = 4 }
 
     public class Camera : Behaviour
     {
