@@ -9,7 +9,7 @@ using UnityStandardAssets.ImageEffects;
 /// <summary>
 /// Does Unity's part for the game's scripts: builds the objects of scene 1 (the mission briefing)
 /// and scene 2 (a level) in code, as their scene files would, runs frames and clicks buttons. When
-/// a script loads a scene, the next frame's end builds it; scene 0, the menu, is not in these files.
+/// a script loads a scene, the builder builds it after that frame or click; scene 0, the menu, is not in these files.
 /// </summary>
 public class SceneBuilder
 {
