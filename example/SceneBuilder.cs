@@ -115,7 +115,7 @@ public class SceneBuilder
         Pistol.AddComponent<Gun>();
         Obj("Pistol1", null, "Pistol1").AddComponent<Gun>();
         var sight = Obj("Sight", Player.transform);
-        sight.transform.position = new Vector3(0, 1.7f, 0);
+        Place(sight, new Vector3(0, 1.7f, 0));
         Sight = Add<PlayerRayController>(sight, canvas, s => (s.NormalCamera, s.Player, s.length) = (normalCamera, Pistol, 500));
         FinalPlayer = Add<PlayerCntrlr>(Obj("Final Player"), null, p =>
         {
@@ -129,9 +129,9 @@ public class SceneBuilder
         LevelPos = Enumerable.Range(1, 9).Select(i => Obj("LevelPos" + i)).ToArray();
         for (int i = 0; i < 10; i++)
         {
-            Levels[i].transform.position = LevelPlace(i);
+            Place(Levels[i], LevelPlace(i));
             Levels[i].SetActive(false);
-            if (i > 0) LevelPos[i - 1].transform.position = LevelPlace(i);
+            if (i > 0) Place(LevelPos[i - 1], LevelPlace(i));
         }
         var blood = Prefab("Blood");
         GameObject Bullet(string name)

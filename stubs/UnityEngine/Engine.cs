@@ -60,7 +60,7 @@ namespace UnityEngine
                 else if ((r.wait -= Time.deltaTime) <= 0) Resume(r);
             }
             routines.RemoveAll(r => r.done);
-            foreach (var g in dying.ToList()) Remove(g);
+            foreach (var g in dying) Remove(g);
             dying.Clear();
         }
 
