@@ -146,7 +146,7 @@ public class SceneBuilder
         }
         var (lastBullet, defaultBullet) = (Bullet("EnemyLastBullet"), Bullet("EnemyBullet"));
         for (int k = 0; k < EnemyCounts[level]; k++)
-            Enemies.Add(Enemy("Enemy" + (k % 6 + 1), level, (k + 1) / 2 * (k % 2 == 0 ? -15 : 15), lastBullet, defaultBullet));
+            Enemies.Add(Enemy("Enemy" + (k % 6 + 1), level, (k + 1) / 2 * (k % 2 == 0 ? -15 : 15), 12 + 4 * k, lastBullet, defaultBullet));
 
         var scripts = Obj("GameManagerScripts");
         UI = Add<GameUI>(Obj("GameUIManager", scripts.transform), canvas, ui =>
@@ -173,7 +173,8 @@ public class SceneBuilder
         Add<Rotatiion>(Obj("Windmill"), null, r => r.rotateY = true);
     }
 
-    GameObject Enemy(string name, int level, float angle, GameObject lastBullet, GameObject defaultBullet)
+    // Each enemy its own countdown, as set one by one in a scene, so their shots come apart.
+    GameObject Enemy(string name, int level, float angle, float shootDuration, GameObject lastBullet, GameObject defaultBullet)
     {
         var enemy = Obj(name, Levels[level].transform, "Enemy");
         double a = angle * Math.PI / 180;
@@ -208,7 +209,7 @@ public class SceneBuilder
         Add<ThermalControl>(enemy, null, t => t.Marker = marker);
         Add<RayController>(enemy, null, r => (r.trns1, r.trns2, r.length) = (head.transform, leg.transform, 100));
         Add<RotateTurret>(enemy, null, r => (r.player, r.shootDuration, r.EnemyBulletPrefeb, r.EnemyBulletDefault, r.BulletPos) =
-            (Player.transform, 12, lastBullet, defaultBullet, bulletPos));
+            (Player.transform, shootDuration, lastBullet, defaultBullet, bulletPos));
         return enemy;
     }
 

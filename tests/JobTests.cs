@@ -151,11 +151,12 @@ public class JobTests : GameTest
         var toPlayer = Game.Player.transform.position - enemy.position;
         Assert.True(Angle(enemy.forward, toPlayer * (1 / Vector3.Distance(toPlayer, Vector3.zero))) < 2);
         Game.Player.transform.position = Game.LevelPos[1].transform.position;
-        Game.Run(4);
-        Assert.Equal(50f, GlobalScripts.damage_player);
+        // Each enemy fires on its own countdown: health falls a bullet at a time to the threshold.
+        RunUntil(() => GlobalScripts.damage_player < 100, 5);
+        Assert.Equal(90f, GlobalScripts.damage_player);
+        RunUntil(() => GlobalScripts.damage_player <= 10, 40);
         Assert.True(Manage.ControlPanel.activeSelf);
-        GlobalScripts.damage_player = 10;
-        RunUntil(() => Count("EnemyLastBullet(Clone)") == 1, 20);
+        RunUntil(() => Count("EnemyLastBullet(Clone)") == 1, 10);
         Assert.False(Manage.ControlPanel.activeSelf || GlobalScripts.enemyLastBullet);
     }
 

@@ -85,7 +85,7 @@ public class RuleTests : GameTest
         Play(level);
         var e = Game.Enemies[enemy];
         Assert.True(e.GetComponent<Animation>().IsPlaying(pose), pose);
-        RunUntil(() => Box(e, "Head").enabled, 5);
+        RunUntil(() => Box(e, "Head").enabled, 5 + 4 * enemy);
         Game.Run(8);
         Assert.Equal(collidersStayOn, Box(e, "Head").enabled);
     }
