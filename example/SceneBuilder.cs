@@ -145,6 +145,8 @@ public class SceneBuilder
             return bullet;
         }
         var (lastBullet, defaultBullet) = (Bullet("EnemyLastBullet"), Bullet("EnemyBullet"));
+        // Each enemy its own fire countdown, as a scene sets them one by one: 12 s, plus 4 s for each
+        // enemy placed before it, so their shots come apart.
         for (int k = 0; k < EnemyCounts[level]; k++)
             Enemies.Add(Enemy("Enemy" + (k % 6 + 1), level, (k + 1) / 2 * (k % 2 == 0 ? -15 : 15), 12 + 4 * k, lastBullet, defaultBullet));
 
@@ -173,7 +175,6 @@ public class SceneBuilder
         Add<Rotatiion>(Obj("Windmill"), null, r => r.rotateY = true);
     }
 
-    // Each enemy its own countdown, as set one by one in a scene, so their shots come apart.
     GameObject Enemy(string name, int level, float angle, float shootDuration, GameObject lastBullet, GameObject defaultBullet)
     {
         var enemy = Obj(name, Levels[level].transform, "Enemy");
