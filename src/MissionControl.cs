@@ -33,10 +33,10 @@ public class MissionControl : MonoBehaviour
 		} else {
 			AlertPanel.SetActive(false);
 		}
-		// Progress assumes five steps of 0.2 each. For example, index 2 gives "[3/5]" and a fill
-		// of 0.6.
-		MissionBarText.text="["+(GlobalScripts.CurrLevelIndex+1)+"/5]";
-		MissionBar.fillAmount=(GlobalScripts.CurrLevelIndex+1)*0.2f;
+		// Progress runs over sets of five levels, 0.2 a step. For example, index 2 and index 7 both
+		// give "[3/5]" and a fill of 0.6.
+		MissionBarText.text="["+(GlobalScripts.CurrLevelIndex%5+1)+"/5]";
+		MissionBar.fillAmount=(GlobalScripts.CurrLevelIndex%5+1)*0.2f;
 		if(GlobalScripts.CurrLevelIndex==0)
 		{
 			MissionTop.text="Kill enemies";

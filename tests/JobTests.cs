@@ -20,6 +20,8 @@ public class JobTests : GameTest
         Assert.Equal("Eliminate enemies", m.MissionTop.text);
         Assert.StartsWith("6 enemies are counter shooting", m.MissionBottom.text);
         Assert.Equal(("120", "7"), (m.TotalGold.text, m.TotalDiamonds.text));
+        Briefing(7);
+        Assert.Equal(("[3/5]", 0.6f), (Game.Mission.MissionBarText.text, Game.Mission.MissionBar.fillAmount));
     }
 
     [Fact]
