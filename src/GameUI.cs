@@ -732,10 +732,10 @@ public class GameUI : MonoBehaviour
             }
             CongratsPanel.SetActive(true);
         }
-        // Stored gold is worked out from this mission's shots at 280 per head, 200 per leg and 250
-        // per body. For 2, 1 and 3 shots that is 560 + 200 + 750 = 1510.
-        PlayerPrefs.SetInt("Gold",GlobalScripts.HeadShootCount * 280 + GlobalScripts.LegsShootCount * 200 + GlobalScripts.BodyShootCount * 250);
-        // Diamonds are added to the saved total rather than replacing it.
+        // This mission's gold, as the panel shows it (70 per head, 30 per leg, 50 per body), is added
+        // to the saved total. For 2, 1 and 3 shots that is 140 + 30 + 150 = 320 more.
+        PlayerPrefs.SetInt("Gold",PlayerPrefs.GetInt("Gold")+GlobalScripts.HeadShootCount * 70 + GlobalScripts.LegsShootCount * 30 + GlobalScripts.BodyShootCount * 50);
+        // Diamonds are added to the saved total in the same way.
         PlayerPrefs.SetInt("Diamond",PlayerPrefs.GetInt("Diamond")+GlobalScripts.initEnemyCount * 40);
         if(GlobalScripts.CurrLevelIndex==4)
         {

@@ -273,7 +273,7 @@ public class JobTests : GameTest
         Assert.Equal(new[] { "140", "30", "150", "200", "320", "200" },
             new[] { UI.HeadShotBouns, UI.leg, UI.body, UI.objective, UI.totalGold, UI.totlDiamonds }.Select(t => t.text));
         Assert.StartsWith("Keep it up!", UI.Congratstext.text);
-        Assert.Equal((1510, 300), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Diamond")));
+        Assert.Equal((9999 + 320, 300), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Diamond")));
         Game.Run(5.1f);
         Assert.False(UI.CongratsPanel.activeSelf);
     }
