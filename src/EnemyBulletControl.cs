@@ -51,7 +51,7 @@ public class EnemyBulletControl : MonoBehaviour
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
         Debug.DrawRay(transform.position + transform.up * chngPvt, fwd * length, Color.yellow);
 
-        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit1))
+        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd, out hit1, length))
         {
             // Ray hits are ignored for the first 0.5 seconds after spawn.
             if(flg1)

@@ -75,14 +75,14 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest box that the ray meets, with no length limit.</summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        /// <summary>The nearest box that the ray meets within maxDistance, with no length limit by default.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default;
             var d = Vector3.From(System.Numerics.Vector3.Normalize(direction.N));
             float best = float.PositiveInfinity;
             foreach (var box in Boxes())
-                if (box.Meets(origin, d, out var distance) && distance < best)
+                if (box.Meets(origin, d, out var distance) && distance < best && distance <= maxDistance)
                 {
                     best = distance;
                     hitInfo = new RaycastHit { collider = box, point = origin + d * distance };
