@@ -127,13 +127,13 @@ public class RotateTurret : MonoBehaviour {
         {
             GlobalScripts.enemyLastBullet = false;
             GameObject.Find("Canvas/Control Panel").SetActive(false);
-            GameObject egb = (GameObject)Instantiate(EnemyBulletPrefeb, BulletPos.transform.position, BulletPos.transform.rotation);
+            Instantiate(EnemyBulletPrefeb, BulletPos.transform.position, BulletPos.transform.rotation);
         }
         else
         {
             // The default bullet spawns with no rotation. Only the special one takes BulletPos's
             // rotation.
-            GameObject egb = (GameObject)Instantiate(EnemyBulletDefault, BulletPos.transform.position, Quaternion.identity);
+            Instantiate(EnemyBulletDefault, BulletPos.transform.position, Quaternion.identity);
         }
 
 	}
