@@ -147,17 +147,9 @@ public class GameUI : MonoBehaviour
     {
         string Time = "00:00:00";
 
-        // Formats as mm:ss and writes to the auto-spotter label. 75.4 seconds gives "01:15", and
-        // the hundredths are dropped from the result.
+        // Formats as mm:ss and writes to the auto-spotter label. 75.4 seconds gives "01:15".
         int totalMinute = (int)sec / 60;
         int remainingSec = (int)sec - totalMinute * 60;
-        int Millisec = (int)((sec - (int)sec) * 100);
-        string stringMillisec;
-        stringMillisec = Millisec.ToString();
-        if (Millisec < 10)
-        {
-            stringMillisec = "0" + Millisec.ToString();
-        }
         string stringSec;
         stringSec = remainingSec.ToString();
         if (remainingSec < 10)
@@ -181,13 +173,6 @@ public class GameUI : MonoBehaviour
 
         int totalMinute = (int)sec / 60;
         int remainingSec = (int)sec - totalMinute * 60;
-        int Millisec = (int)((sec - (int)sec) * 100);
-        string stringMillisec;
-        stringMillisec = Millisec.ToString();
-        if (Millisec < 10)
-        {
-            stringMillisec = "0" + Millisec.ToString();
-        }
         string stringSec;
         stringSec = remainingSec.ToString();
         if (remainingSec < 10)
@@ -211,13 +196,6 @@ public class GameUI : MonoBehaviour
 
         int totalMinute = (int)sec / 60;
         int remainingSec = (int)sec - totalMinute * 60;
-        int Millisec = (int)((sec - (int)sec) * 100);
-        string stringMillisec;
-        stringMillisec = Millisec.ToString();
-        if (Millisec < 10)
-        {
-            stringMillisec = "0" + Millisec.ToString();
-        }
         string stringSec;
         stringSec = remainingSec.ToString();
         if (remainingSec < 10)

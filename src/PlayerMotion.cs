@@ -63,7 +63,6 @@ public class PlayerMotion : MonoBehaviour {
             return;
 
             deltaPos = Target.position - transform.position;
-            deltaPos = new Vector3(deltaPos.x, deltaPos.y, deltaPos.z);
             Quaternion rot = Quaternion.LookRotation(deltaPos, transform.up);
             transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * turn);
             
