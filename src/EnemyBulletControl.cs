@@ -17,7 +17,7 @@ public class EnemyBulletControl : MonoBehaviour
     public float length;
     public float DecayDuration;
     RaycastHit hit1;
-    bool flg=false,flg1=false;
+    bool bloodShown=false,rayReady=false;
     private void Awake()
     {
         if(GlobalScripts.CurrLevelIndex >= 5)
@@ -54,17 +54,17 @@ public class EnemyBulletControl : MonoBehaviour
         if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd, out hit1, length))
         {
             // Ray hits are ignored for the first 0.5 seconds after spawn.
-            if(flg1)
+            if(rayReady)
             {
                 Debug.Log("CHK tag " + hit1.collider.tag);
-                // flg limits the blood effect to one per bullet.
-                if (hit1.collider.CompareTag("Player") && flg == false)
+                // bloodShown limits the blood effect to one per bullet.
+                if (hit1.collider.CompareTag("Player") && bloodShown == false)
                 {
-                    flg = true;
-                    GameObject gg = (GameObject)Instantiate(Blood, hit1.point, Quaternion.identity);
+                    bloodShown = true;
+                    GameObject bloodEffect = (GameObject)Instantiate(Blood, hit1.point, Quaternion.identity);
                     // Tilts the effect about 0.6 units downward from the flight direction.
-                    gg.transform.forward = transform.forward - Vector3.up * 0.6f;
-                    Destroy(gg, DecayDuration);
+                    bloodEffect.transform.forward = transform.forward - Vector3.up * 0.6f;
+                    Destroy(bloodEffect, DecayDuration);
                 }
             }
         }
@@ -78,7 +78,7 @@ public class EnemyBulletControl : MonoBehaviour
     IEnumerator WaitForRay()
     {
         yield return new WaitForSeconds(0.5f);
-        flg1 = true;
+        rayReady = true;
     }
     void OnCollisionEnter(Collision col)
     {

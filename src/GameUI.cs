@@ -145,7 +145,7 @@ public class GameUI : MonoBehaviour
 
     string GetTimeString(float sec)
     {
-        string Time = "00:00:00";
+        string timeText;
 
         // Formats as mm:ss and writes to the auto-spotter label. 75.4 seconds gives "01:15".
         int totalMinute = (int)sec / 60;
@@ -162,14 +162,14 @@ public class GameUI : MonoBehaviour
         {
             stringTotalMinute = "0" + totalMinute.ToString();
         }
-        Time = stringTotalMinute + ":" + stringSec;
-        AutoSpotrText.text = Time;
-        return Time;
+        timeText = stringTotalMinute + ":" + stringSec;
+        AutoSpotrText.text = timeText;
+        return timeText;
     }
 
     string GetTimeStringThermal(float sec)
     {
-        string Time = "00:00:00";
+        string timeText;
 
         int totalMinute = (int)sec / 60;
         int remainingSec = (int)sec - totalMinute * 60;
@@ -185,14 +185,14 @@ public class GameUI : MonoBehaviour
         {
             stringTotalMinute = "0" + totalMinute.ToString();
         }
-        Time = stringTotalMinute + ":" + stringSec;
+        timeText = stringTotalMinute + ":" + stringSec;
         // Same mm:ss format as GetTimeString, written to the thermal label.
-        ThermalText.text = Time;
-        return Time;
+        ThermalText.text = timeText;
+        return timeText;
     }
     string GetTimeStringSlow(float sec)
     {
-        string Time = "00:00:00";
+        string timeText;
 
         int totalMinute = (int)sec / 60;
         int remainingSec = (int)sec - totalMinute * 60;
@@ -208,10 +208,10 @@ public class GameUI : MonoBehaviour
         {
             stringTotalMinute = "0" + totalMinute.ToString();
         }
-        Time = stringTotalMinute + ":" + stringSec;
+        timeText = stringTotalMinute + ":" + stringSec;
         // Same mm:ss format as GetTimeString, written to the slow-motion label.
-        SlowEnvText.text = Time;
-        return Time;
+        SlowEnvText.text = timeText;
+        return timeText;
     }
 
     void Update()
@@ -237,13 +237,13 @@ public class GameUI : MonoBehaviour
            enemycount.text = "[" + (GlobalScripts.initEnemyCount - GlobalScripts.LevelTargetCount) + "/" + GlobalScripts.initEnemyCount + "]";
         }
 
-        // isWinShow latches each panel so it opens once, not every frame. Resume_Button clears it
+        // panelShown latches each panel so it opens once, not every frame. Resume_Button clears it
         // for the next pause. Setting timeScale to 0 also freezes every countdown below and the
         // ready timer.
-        if (GlobalScripts.Mode == 2 && GlobalScripts.Mode != 1 && !isWinShow)
+        if (GlobalScripts.Mode == 2 && GlobalScripts.Mode != 1 && !panelShown)
         {
             MoPubAds.showBanner();
-            isWinShow = true;
+            panelShown = true;
             GameObject.FindWithTag("Player").GetComponent<FPSInputControllerMobile>().enabled = false;
             Every_Panel.SetActive(false);
             Pause_Panel.gameObject.SetActive(true);
@@ -254,10 +254,10 @@ public class GameUI : MonoBehaviour
             }
             Time.timeScale = 0.0f;
         }
-        else if (GlobalScripts.Mode == 1 && !isWinShow)
+        else if (GlobalScripts.Mode == 1 && !panelShown)
         {
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
-            isWinShow = true;
+            panelShown = true;
             // Shot rewards are 70 per head, 30 per leg and 50 per body. With 2 head, 1 leg and 3
             // body shots the gold reads 140 + 30 + 150 = 320.
             FailHeadShotBouns.text = "" + GlobalScripts.HeadShootCount * 70;
@@ -273,10 +273,10 @@ public class GameUI : MonoBehaviour
             Failed_Panal.gameObject.SetActive(true);
             Succes_Panel.gameObject.SetActive(false);
         }
-        if (GlobalScripts.Levelsuccesflag & !isWinShow)
+        if (GlobalScripts.Levelsuccesflag & !panelShown)
         {
             Debug.Log("Level Success");
-            isWinShow = true;
+            panelShown = true;
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
             HeadShotBouns.text = "" + GlobalScripts.HeadShootCount * 70;
             leg.text = "" + GlobalScripts.LegsShootCount * 30;
@@ -333,7 +333,7 @@ public class GameUI : MonoBehaviour
             
         }
     }
-    bool isWinShow;
+    bool panelShown;
 
     public void Resume_Button()
     {
@@ -342,7 +342,7 @@ public class GameUI : MonoBehaviour
         // must be present here, as in StopFunc.
         GameObject.FindWithTag("Pistol").GetComponent<Gun>().enabled = true;
         GameObject.FindWithTag("Pistol1").GetComponent<Gun>().enabled = true;
-        isWinShow = false;
+        panelShown = false;
         if (GlobalScripts.soundBool)
         {
             AudioListener.volume = 1;
@@ -351,7 +351,7 @@ public class GameUI : MonoBehaviour
         audio1.PlayOneShot(buttonSound);
 
         GameObject.FindWithTag("Player").GetComponent<FPSInputControllerMobile>().enabled = true;
-        // Mode must leave 2, or Update would open the pause panel again once isWinShow is cleared.
+        // Mode must leave 2, or Update would open the pause panel again once panelShown is cleared.
         GlobalScripts.Mode = 0;
         Time.timeScale = 1.0f;
         Pause_Panel.SetActive(false);

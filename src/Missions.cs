@@ -11,7 +11,7 @@ public class Missions : MonoBehaviour
     /// Character index shared by both typing routines. Nothing here resets it, so a later typing
     /// continues from where the last one stopped.
     /// </summary>
-    int l = 0;
+    int charIndex = 0;
 
     public Text missionTextMesh;
     public Text MissionInLevel;
@@ -194,10 +194,10 @@ public class Missions : MonoBehaviour
     {
 
         // The bound comes from st but the character comes from mission1, so st must be mission1.
-        if (l < st.Length)
+        if (charIndex < st.Length)
         {
-            missionTextMesh.text += mission1[l];
-            l++;
+            missionTextMesh.text += mission1[charIndex];
+            charIndex++;
 
         }
         else
@@ -212,10 +212,10 @@ public class Missions : MonoBehaviour
     public void missionTwo(string st)
     {
 
-        if (l < st.Length)
+        if (charIndex < st.Length)
         {
-            missionTextMesh.text += mission2[l];
-            l++;
+            missionTextMesh.text += mission2[charIndex];
+            charIndex++;
 
         }
         else

@@ -34,7 +34,7 @@ public class PlayerMotion : MonoBehaviour {
 
     private Transform Target;
     public float turn;
-    private bool leftFlg;
+    private bool coverMoving;
     private Vector3 deltaPos;
 	// Update is called once per frame
 	void Update () {
@@ -58,8 +58,8 @@ public class PlayerMotion : MonoBehaviour {
 
     private void Move()
     {
-        // leftFlg is set by either button and means a cover move is in progress.
-        if (!leftFlg)
+        // coverMoving is set by either button and means a cover move is in progress.
+        if (!coverMoving)
             return;
 
             deltaPos = Target.position - transform.position;
@@ -72,7 +72,7 @@ public class PlayerMotion : MonoBehaviour {
         // On arrival, hand control back to the FPS scripts that were disabled when the move began.
         if (Vector3.Distance(Target.position, transform.position) < 0.5f)
         {
-            leftFlg = false;
+            coverMoving = false;
             GameObject.FindWithTag("Man").GetComponent<Animation>().Play("idle");
             GetComponent<FPSController>().enabled = true;
             GetComponent<FPSInputController>().enabled = true;
@@ -90,7 +90,7 @@ public class PlayerMotion : MonoBehaviour {
     {
         lftBtn.SetActive(false);
         rgtBtn.SetActive(true);
-        leftFlg = true;
+        coverMoving = true;
         Target = leftTarget;
         GetComponent<FPSController>().enabled = false;
         GetComponent<FPSInputController>().enabled = false;
@@ -105,7 +105,7 @@ public class PlayerMotion : MonoBehaviour {
     {
         lftBtn.SetActive(true);
         rgtBtn.SetActive(false);
-        leftFlg = true;
+        coverMoving = true;
         Target = rightTerget;
         GetComponent<FPSController>().enabled = false;
         GetComponent<FPSInputController>().enabled = false;

@@ -11,7 +11,7 @@ public class RayController : MonoBehaviour {
     public Transform trns1;
     public Transform trns2;
     RaycastHit hit,hit1,hit2;
-    bool flg1, flg2,flg3;
+    bool seen, seen2,seen1;
 	// Use this for initialization
 	public void Start () {
 	
@@ -32,42 +32,42 @@ public class RayController : MonoBehaviour {
         if (Physics.Raycast(transform.position + transform.up * chngPvt, forward * length, out hit))
         {
             if (hit.collider.CompareTag("Player"))
-                flg1 = true;
+                seen = true;
             else
-                flg1 = false;
+                seen = false;
         }
 
         else
        {
-        flg1 = false;
+        seen = false;
        }
         if (Physics.Raycast(trns2.position + trns2.up * chngPvt, forward2 * length, out hit2))
         {
             if (hit2.collider.CompareTag("Player"))
-                flg2 = true;
+                seen2 = true;
             else
-                flg2 = false;
+                seen2 = false;
         }
 
         else
         {
-         flg2 = false;
+         seen2 = false;
         }
         if (Physics.Raycast(trns1.position + trns1.up * chngPvt, forward1 * length, out hit1))
         {
             if (hit1.collider.CompareTag("Player"))
-                flg3 = true;
+                seen1 = true;
             else
-                flg3 = false;
+                seen1 = false;
         }
 
         else
         {
-            flg3 = false;
+            seen1 = false;
         }
 
         // Recomputed every frame, so it drops as soon as no ray sees the player.
-        if (flg1 || flg2 || flg3)
+        if (seen || seen2 || seen1)
             RayFlg = true;
         else
             RayFlg = false;
